@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ChartboostAdManager : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    public void ShowInterstitial()
+    {
+    }
+}

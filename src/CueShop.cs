@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class CueShop : MonoBehaviour
+{
+    public void GoBackToLobby()
+    {
+        SceneManager.LoadScene("Main");
+    }
+}
