@@ -31,7 +31,7 @@ public class GameManager : MonoBehaviour
 
         if (PhotonNetwork.lobby == NetworkManager.lobby1)
         {
-            AdsManager.instance.ShowInterstitial();
+            ChartboostAdManager.instance.ShowInterstitial();
             wage = wage1;
         }
         else if (PhotonNetwork.lobby == NetworkManager.lobby2)
@@ -42,15 +42,15 @@ public class GameManager : MonoBehaviour
         {
             wage = wage3;
         }
-        else if (PhotonNetwork.lobby == NetworkManager.lobby3)
+        else if (PhotonNetwork.lobby == NetworkManager.lobby4)
         {
             wage = wage4;
         }
-        else if (PhotonNetwork.lobby == NetworkManager.lobby3)
+        else if (PhotonNetwork.lobby == NetworkManager.lobby5)
         {
             wage = wage5;
         }
-        else if (PhotonNetwork.lobby == NetworkManager.lobby3)
+        else if (PhotonNetwork.lobby == NetworkManager.lobby6)
         {
             wage = wage6;
         }

@@ -24,7 +24,7 @@ public class GameManagerAI : MonoBehaviour
     private void Start()
     {
         SetupWhenJoined();
-        AdsManager.instance.ShowInterstitial();
+        ChartboostAdManager.instance.ShowInterstitial();
     }
 
     private void SetupWhenJoined()

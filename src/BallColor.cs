@@ -1,0 +1,12 @@
+public enum BallColor
+{
+    white,
+    yellow,
+    blue,
+    red,
+    purple,
+    orange,
+    green,
+    maroon,
+    black
+}

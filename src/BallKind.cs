@@ -1,0 +1,5 @@
+public enum BallKind
+{
+    solid,
+    stripe
+}
