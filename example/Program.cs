@@ -97,9 +97,7 @@ System.Console.WriteLine("  aim line ends at " + Find<WhiteBallLauncher>().GetCo
 Find<CueController>().OnPointerUp(new PointerEventData());
 System.Console.WriteLine("  white ball struck: velocity " + Find<WhiteBallLauncher>().GetComponent<Rigidbody>().velocity);
 Pot(Find<Shredder>(), "yellow solid");
-Show("player 1 shoots and pots the yellow solid: player 1 plays again, choosing a kind is " + Find<KindMenu>().choosing);
-Find<KindMenu>().ChooseStripes();
-Show("player 1 chooses stripes");
+Show("the yellow solid falls in and the balls come to rest; kind menu open: " + Find<KindMenu>().choosing);
 Find<GameManager>().LeaveGame();
 Show("player 1 leaves the game");
 Find<LevelManager>().LoadLevel("AI Game");

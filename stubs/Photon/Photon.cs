@@ -17,14 +17,7 @@ public enum LobbyType { Default }
 
 public class TypedLobby
 {
-    public string Name;
-    public LobbyType Type;
-
-    public TypedLobby(string name, LobbyType type)
-    {
-        Name = name;
-        Type = type;
-    }
+    public TypedLobby(string name, LobbyType type) { }
 }
 
 public class RoomOptions
@@ -34,8 +27,6 @@ public class RoomOptions
 
 public class Room
 {
-    public string Name;
-    public byte MaxPlayers;
     public int PlayerCount = 1;
 }
 
@@ -91,7 +82,7 @@ public static class PhotonNetwork
 
     public static bool CreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
     {
-        room = new Room { Name = roomName, MaxPlayers = roomOptions.MaxPlayers };
+        room = new Room();
         lobby = typedLobby;
         connectionStateDetailed = ClientState.Joined;
         Callback("OnJoinedRoom");
