@@ -79,11 +79,13 @@ public class PlayerAI : MonoBehaviour
     void PlayComputerTurn()
     {
         List<BallAI> targets = new List<BallAI>();
+        bool kindsOpen = !FindObjectOfType<KindMenuAI>().choseKind;
+        bool sevenScored = GetBallsUI().scoredBalls == 7;
+        BallKind kind = GetBallKind();
 
         foreach (BallAI ball in FindObjectsOfType<BallAI>())
         {
-            if (ball.ballColor == BallColor.black ? GetBallsUI().scoredBalls == 7 :
-                ball.ballColor != BallColor.white && (ball.ballKind == GetBallKind() || !FindObjectOfType<KindMenuAI>().choseKind))
+            if (ball.ballColor == BallColor.black ? sevenScored : ball.ballColor != BallColor.white && (kindsOpen || ball.ballKind == kind))
             {
                 targets.Add(ball);
             }
