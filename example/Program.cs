@@ -42,6 +42,7 @@ void Show(string step)
 // The table's physics: the balls roll into the pockets' shredder, then all come to rest.
 void Pot(Component shredder, params string[] balls)
 {
+    Frames(1);
     foreach (Collider ball in Object.FindObjectsOfType<Collider>())
     {
         if (System.Array.IndexOf(balls, ball.name) >= 0)
@@ -95,6 +96,7 @@ Find<CueController>().OnDrag(new PointerEventData { position = new Vector2(200, 
 Frames(1);
 System.Console.WriteLine("  aim line ends at " + Find<WhiteBallLauncher>().GetComponent<LineRenderer>().GetPosition(1));
 Find<CueController>().OnPointerUp(new PointerEventData());
+Frames(1);
 System.Console.WriteLine("  white ball struck: velocity " + Find<WhiteBallLauncher>().GetComponent<Rigidbody>().velocity);
 Pot(Find<Shredder>(), "yellow solid");
 Show("the yellow solid falls in and the balls come to rest; kind menu open: " + Find<KindMenu>().choosing);
@@ -108,7 +110,7 @@ Input.axes["Horizontal"] = 0;
 Find<LaunchButtonAI>().Launch();
 Pot(Find<ShredderAI>());
 Show("the person turns the aim, shoots and pots nothing");
-Frames(10);
+Frames(11);
 System.Console.WriteLine("  the computer aims and shoots: velocity " + Find<WhiteBallLauncherAI>().GetComponent<Rigidbody>().velocity);
 Pot(Find<ShredderAI>());
 Show("the computer pots nothing");

@@ -8,10 +8,12 @@ public class Player : MonoBehaviour
     public bool shotRunning;
     public bool foul;
     public bool scoredOwnBall;
+    float shotTime;
 
     void Update()
     {
-        if (shotRunning && GetComponent<PhotonView>().isMine && BallsAtRest())
+        // The shot's force moves the white ball only at the next physics step.
+        if (shotRunning && Time.fixedTime > shotTime && GetComponent<PhotonView>().isMine && BallsAtRest())
         {
             EndShot();
         }
@@ -61,6 +63,7 @@ public class Player : MonoBehaviour
 
         foul = false;
         scoredOwnBall = false;
+        shotTime = Time.time;
         shotRunning = true;
         FindObjectOfType<GameManager>().RemoveAllLinesFromBalls();
     }

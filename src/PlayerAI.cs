@@ -13,10 +13,12 @@ public class PlayerAI : MonoBehaviour
     public bool scoredOwnBall;
     public Text infoText;
     public float thinkingTime = 1f;
+    float shotTime;
 
     void Update()
     {
-        if (shotRunning && BallsAtRest())
+        // The shot's force moves the white ball only at the next physics step.
+        if (shotRunning && Time.fixedTime > shotTime && BallsAtRest())
         {
             EndShot();
         }
@@ -71,6 +73,7 @@ public class PlayerAI : MonoBehaviour
 
         foul = false;
         scoredOwnBall = false;
+        shotTime = Time.time;
         shotRunning = true;
         FindObjectOfType<GameManagerAI>().RemoveAllLinesFromBalls();
     }

@@ -50,6 +50,8 @@ public class AiMatchTests
         Object.FindObjectOfType<LaunchButtonAI>().Drag();
         Host.Frames(1);
         Input.mouseButtons[0] = false;
+        Host.FramesBeforePhysics(2);
+        Assert.Equal(1, Object.FindObjectOfType<GameManagerAI>().playerHasTurn);
         Host.Frames(1);
         Assert.Equal(10f, white.velocity.magnitude, 3);
         Assert.True(white.velocity.z < 0);
@@ -58,6 +60,7 @@ public class AiMatchTests
         Assert.Equal(2, Object.FindObjectOfType<GameManagerAI>().playerHasTurn);
         white.velocity = Vector3.zero;
         Host.Shoot();
+        Host.Frames(1);
         Assert.Equal(0f, white.velocity.magnitude);
     }
 

@@ -18,6 +18,15 @@ static class Host
         }
     }
 
+    // Frames that come faster than the physics steps, so that none falls in them.
+    public static void FramesBeforePhysics(int count)
+    {
+        float physicsStep = Time.fixedDeltaTime;
+        Time.fixedDeltaTime = 1f;
+        Frames(count);
+        Time.fixedDeltaTime = physicsStep;
+    }
+
     public static void Load(string scene)
     {
         Scenes.Install();
@@ -103,6 +112,7 @@ static class Host
 
     public static void Rest()
     {
+        Frames(1);
         foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
         {
             body.velocity = Vector3.zero;

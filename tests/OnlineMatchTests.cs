@@ -62,9 +62,11 @@ public class OnlineMatchTests
         ballLine.SetPosition(1, Vector3.one);
         Input.mouseButtons[0] = true;
         Object.FindObjectOfType<LaunchButton>().Drag();
-        Host.Frames(1);
+        Host.Frames(2);
         Assert.Equal(0f, white.velocity.x);
         Input.mouseButtons[0] = false;
+        Host.FramesBeforePhysics(2);
+        Assert.Equal(1, game.playerHasTurn);
         Host.Frames(1);
         Assert.Equal(10f, white.velocity.x, 3);
         Assert.Equal(0f, ballLine.GetPosition(1).x);
@@ -72,10 +74,12 @@ public class OnlineMatchTests
         Host.Rest();
         Assert.Equal(2, game.playerHasTurn);
         Host.Shoot();
+        Host.Frames(1);
         Assert.Equal(0f, white.velocity.x);
 
         game.GiveNextTurn(false);
         Host.Shoot();
+        Host.Frames(1);
         Assert.Equal(10f, white.velocity.x, 3);
 
         Rigidbody yellow = Host.Find<Rigidbody>("yellow solid");

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's built-in components and services (UnityEngine):
-// plain data that the game reads and writes, with no physics, rendering or audio.
+// plain data that the game reads and writes, with no collisions, rendering or audio.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -55,9 +55,12 @@ namespace UnityEngine
         public Vector3 velocity;
         public float mass = 1;
 
+        internal Vector3 force;
+
+        // The force moves the body at the next physics step.
         public void AddForce(Vector3 force)
         {
-            velocity += force / mass;
+            this.force += force;
         }
     }
 

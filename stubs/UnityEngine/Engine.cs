@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: objects, components, behaviours and the frame loop,
-// with only the members this game calls. No physics, rendering or audio: the host
+// with only the members this game calls. No collisions, rendering or audio: the host
 // (example/ or the tests) builds the scenes in code and plays the engine's part.
 using System.Collections;
 using System.Collections.Generic;
@@ -257,6 +257,16 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             frameCount++;
+            // The physics steps due by this frame's time, at the fixed rate, come before its Update.
+            while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
+            {
+                Time.fixedTime += Time.fixedDeltaTime;
+                foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
+                {
+                    body.velocity += body.force / body.mass;
+                    body.force = Vector3.zero;
+                }
+            }
             ForEachBehaviour(b => !b.started, b => { b.started = true; b.Call("Start"); });
             ForEachBehaviour(b => b.started, b => b.Call("Update"));
             foreach (Routine due in routines.ToArray())

@@ -121,6 +121,8 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float time;
+        public static float fixedTime;
+        public static float fixedDeltaTime = 0.02f;
     }
 
     public static class Debug
