@@ -11,17 +11,17 @@ public class BallAI : MonoBehaviour
 
     bool snapped = false;
 
-    private PlayerAI[] PLayers;
-    private GameManagerAI GMAI;
-    private WhiteBallLauncherAI WhiteBallLauncher;
+    private PlayerAI[] players;
+    private GameManagerAI gameManager;
+    private WhiteBallLauncherAI whiteBallLauncher;
 
     void Start()
     {
-        WhiteBallLauncher = FindObjectOfType<WhiteBallLauncherAI>();
+        whiteBallLauncher = FindObjectOfType<WhiteBallLauncherAI>();
 
-        GMAI = FindObjectOfType<GameManagerAI>();
+        gameManager = FindObjectOfType<GameManagerAI>();
 
-        PLayers = FindObjectsOfType<PlayerAI>();
+        players = FindObjectsOfType<PlayerAI>();
 
         initialPos = gameObject.transform.position;
 
@@ -68,9 +68,9 @@ public class BallAI : MonoBehaviour
         BallKind keyKind = BallKind.solid;
         bool turnIsMine = false;
 
-        foreach (PlayerAI player in PLayers)
+        foreach (PlayerAI player in players)
         {
-            if (player.isLocal && player.id == GMAI.playerHasTurn)
+            if (player.isLocal && player.id == gameManager.playerHasTurn)
             {
                 turnIsMine = true;
                 keyKind = player.GetBallKind();
@@ -121,8 +121,8 @@ public class BallAI : MonoBehaviour
         Vector3 targetSnapPosition = gameObject.transform.position;
         float targetSnapScale = gameObject.transform.lossyScale.x;
 
-        WhiteBallLauncher.SetCircle(targetSnapPosition, targetSnapScale);
-        WhiteBallLauncher.snappedOnBall = true;
+        whiteBallLauncher.SetCircle(targetSnapPosition, targetSnapScale);
+        whiteBallLauncher.snappedOnBall = true;
     }
 
     public void RemoveLine()
