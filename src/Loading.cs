@@ -25,7 +25,7 @@ public class Loading : MonoBehaviour
 
             if (start)
             {
-                InvokeRepeating("chnageAvatar", 0.0f, 0.2f);                
+                InvokeRepeating("ChangeAvatar", 0.0f, 0.2f);                
                 start = false;
             }
 
@@ -44,7 +44,7 @@ public class Loading : MonoBehaviour
         startLoading = true;
     }
 
-    void chnageAvatar()
+    void ChangeAvatar()
     {
         AvatarImage.sprite= avatars[Random.Range(0, avatars.Length)];
     }
