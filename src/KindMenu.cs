@@ -126,11 +126,11 @@ public class KindMenu : MonoBehaviour
             }
             else if (ui.player == 2)
             {
-                foreach (BallUITexture stripe in ui.GetComponentsInChildren<BallUITexture>())
+                foreach (BallUITexture texture in ui.GetComponentsInChildren<BallUITexture>())
                 {
-                    if (stripe.scored)
+                    if (texture.scored)
                     {
-                        colorP2 = stripe.ballColor;
+                        colorP2 = texture.ballColor;
                         Debug.Log("Player 2 Color: " + colorP2);
                         break;
                     }
@@ -138,20 +138,20 @@ public class KindMenu : MonoBehaviour
             }
         }
 
-        foreach (BallUITexture text in FindObjectsOfType<BallUITexture>())
+        foreach (BallUITexture texture in FindObjectsOfType<BallUITexture>())
         {
-            text.DisableTexture();
+            texture.DisableTexture();
         }
 
-        foreach (BallUITexture text in FindObjectsOfType<BallUITexture>())
+        foreach (BallUITexture texture in FindObjectsOfType<BallUITexture>())
         {
-            if (text.ballKind == BallKind.solid)
+            if (texture.ballKind == BallKind.solid)
             {
-                text.SetStripeTexture();
+                texture.SetStripeTexture();
             }
-            else if (text.ballKind == BallKind.stripe)
+            else if (texture.ballKind == BallKind.stripe)
             {
-                text.SetSolidTexture();
+                texture.SetSolidTexture();
             }
         }
 

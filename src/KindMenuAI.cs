@@ -94,31 +94,31 @@ public class KindMenuAI : MonoBehaviour
             }
             else if (ui.player == 2)
             {
-                foreach (BallUITextureAI stripe in ui.GetComponentsInChildren<BallUITextureAI>())
+                foreach (BallUITextureAI texture in ui.GetComponentsInChildren<BallUITextureAI>())
                 {
-                    if (stripe.scored)
+                    if (texture.scored)
                     {
-                        colorP2 = stripe.ballColor;
+                        colorP2 = texture.ballColor;
                         Debug.Log("Player 2 Color: " + colorP2);
                     }
                 }
             }
         }
 
-        foreach (BallUITextureAI text in FindObjectsOfType<BallUITextureAI>())
+        foreach (BallUITextureAI texture in FindObjectsOfType<BallUITextureAI>())
         {
-            text.DisableTexture();
+            texture.DisableTexture();
         }
 
-        foreach (BallUITextureAI text in FindObjectsOfType<BallUITextureAI>())
+        foreach (BallUITextureAI texture in FindObjectsOfType<BallUITextureAI>())
         {
-            if (text.ballKind == BallKind.solid)
+            if (texture.ballKind == BallKind.solid)
             {
-                text.SetStripeTexture();
+                texture.SetStripeTexture();
             }
-            else if (text.ballKind == BallKind.stripe)
+            else if (texture.ballKind == BallKind.stripe)
             {
-                text.SetSolidTexture();
+                texture.SetSolidTexture();
             }
         }
 
