@@ -146,9 +146,9 @@ public class GameManager : MonoBehaviour
     }
 
     [PunRPC]
-    public void SetGameStarted_RPC(bool boolean)
+    public void SetGameStarted_RPC(bool started)
     {
-        gameStarted = boolean;
+        gameStarted = started;
     }
 
     public void GiveNextTurn(bool freeBall)

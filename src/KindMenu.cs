@@ -10,15 +10,15 @@ public class KindMenu : MonoBehaviour
     bool messageDisplayed;
 
     [PunRPC]
-    public void SetChoseKind_RPC(bool boolean)
+    public void SetChoseKind_RPC(bool chose)
     {
-        choseKind = boolean;
+        choseKind = chose;
     }
 
     [PunRPC]
-    public void SetChoosing_RPC(bool boolean)
+    public void SetChoosing_RPC(bool isChoosing)
     {
-        choosing = boolean;
+        choosing = isChoosing;
     }
 
     public void ChooseSolid()
