@@ -75,7 +75,7 @@ public class GameManager : MonoBehaviour
             }
         }
 
-        if (wage == 500 || wage == 50000)
+        if (wage == wage2 || wage == wage6)
         {
             holeDeclaration = true;
         }

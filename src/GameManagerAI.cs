@@ -34,7 +34,7 @@ public class GameManagerAI : MonoBehaviour
         StartGame();
         PayTheEntry();
 
-        if (wage == 500 || wage == 50000)
+        if (wage == wage2 || wage == wage6)
         {
             holeDeclaration = true;
         }
