@@ -29,7 +29,7 @@ public class LineCollider : MonoBehaviour
         lineCollider.size = new Vector3(distance, 0.02f, lineWidth);
         Vector3 midpoint = (startPoint + endPoint) / 2;
         lineCollider.transform.position = midpoint;
-        float angle = (Mathf.Atan2(endPoint.z - startPoint.z, endPoint.x - startPoint.x)) * (180 / Mathf.PI) * -1;
+        float angle = (Mathf.Atan2(endPoint.z - startPoint.z, endPoint.x - startPoint.x)) * Mathf.Rad2Deg * -1;
         lineCollider.transform.eulerAngles = new Vector3(0, angle, 0);
     }
 }
