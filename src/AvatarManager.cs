@@ -16,9 +16,7 @@ public class AvatarManager : MonoBehaviour
 
     public Sprite GetAvatarByIndex(int index)
     {
-        Sprite avatar = avatars[index];
-
-        return avatar;
+        return avatars[index];
     }
 
     public void SelectAvatar(int index)
